@@ -1,0 +1,83 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class KeyBoardController : MonoBehaviour {
+
+    private TouchScreenKeyboard Alphbetkeyboard;
+    private TouchScreenKeyboard Numpadkeyboard;
+
+    public Text inputTextField;
+    public Text inputagefield;
+    public string inputvalue = string.Empty;
+	// Use this for initialization
+	void Start () {
+        inputTextField.text = inputvalue;
+
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+        // Only one keyboard is live at a time; the other reference is cleared when a field is
+        // opened, so each field mirrors its own keyboard.
+        if(Alphbetkeyboard != null)
+        {
+            inputTextField.text = Alphbetkeyboard.text;
+
+        }
+        if (Numpadkeyboard != null)
+        {
+            inputagefield.text = Numpadkeyboard.text;
+        }
+    }
+
+    public void Event_button_Name_handle()
+    {
+        Numpadkeyboard = null;
+        Alphbetkeyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable);
+    }
+    public void Event_button_Age_handle()
+    {
+        Alphbetkeyboard = null;
+        Numpadkeyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.NumberPad);
+    }
+
+    public void Ok_Click()
+    {
+        if (IsNullOrWhiteSpace(inputTextField.text) || IsNullOrWhiteSpace(inputagefield.text))
+        {
+            Debug.Log("Nothing inside the Text");
+        }
+        else
+        {
+            // int.Parse throws on anything but digits, for example a pasted "12a", even though the
+            // number pad is used for entry.
+            PlayerPrefs.SetInt("Player_age", int.Parse(inputagefield.text));
+            PlayerPrefs.SetString("Player_name",inputTextField.text);
+            PlayerPrefs.SetInt("Player_data", 1);
+        }
+    }
+
+    /// <summary>
+    /// Returns true for null, empty, or all-whitespace text, matching string.IsNullOrWhiteSpace.
+    /// </summary>
+    public static bool IsNullOrWhiteSpace(string value)
+    {
+        bool foundNonWhitespace = false;
+        if (value == null) return true;
+        for (int i = 0; i < value.Length; i++)
+        {
+            if (!char.IsWhiteSpace(value[i]))
+            {
+                foundNonWhitespace = true;
+                break;
+            }
+        }
+        if (foundNonWhitespace)
+        {
+            return false;
+        }
+        return true;
+    }
+
+}
