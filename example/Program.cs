@@ -164,6 +164,7 @@ public static class Program {
 		game.muteButton = With<Image>("Mute", controls);
 		game.tiltbutton = With<Image>("Tilt", controls);
 		game.steeringButton = With<Image>("Steering", controls);
+		game.muteButton.sprite = game.steeringButton.sprite = Resources.Load<Sprite>("Buttons/tick-mark");
 		game.directionalLights = New("Directional Light");
 		game.cars = new GameObject[0];
 
