@@ -51,8 +51,8 @@ public static class Program {
 		foreach (var g in Resources.FindObjectsOfTypeAll<GameObject>().Where(g => g.activeInHierarchy)) {
 			var f = g.transform.forward;
 			string line = g.name + " " + g.transform.position + " facing " + ((MathF.Atan2(f.x, f.z) * 180 / MathF.PI + 360) % 360).ToString("F0", CultureInfo.InvariantCulture);
-			if (g.GetComponent<Text>() != null) line += " text \"" + g.GetComponent<Text>().text + "\"";
-			if (g.GetComponent<Image>() != null) line += " sprite " + g.GetComponent<Image>().sprite?.name;
+			if (g.GetComponent<Text>() is Text text) line += " text \"" + text.text + "\"";
+			if (g.GetComponent<Image>() is Image image) line += " sprite " + image.sprite?.name;
 			var off = g.GetComponents<Behaviour>().Where(b => !b.enabled).Select(b => b.GetType().Name).ToArray();
 			if (off.Length > 0) line += " disabled: " + string.Join(", ", off);
 			Console.WriteLine(line);

@@ -53,20 +53,23 @@ public class GameTests {
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
+	// Types a name and an age into the form's keyboards, then taps OK.
+	static void FillDetails (string name, string age) {
+		Load(1);
+		Console.SetIn(new StringReader(name + "\n" + age + "\n"));
+		Do("PlayerDetails.Event_button_Name_handle", "wait 0.1", "PlayerDetails.Event_button_Age_handle", "wait 0.1", "PlayerDetails.Ok_Click");
+	}
+
 	[Fact]
 	public void PlayerDetailsAreStored () {
-		Load(1);
-		Console.SetIn(new StringReader("Ana\n12\n"));
-		Do("PlayerDetails.Event_button_Name_handle", "wait 0.1", "PlayerDetails.Event_button_Age_handle", "wait 0.1", "PlayerDetails.Ok_Click");
+		FillDetails("Ana", "12");
 		Assert.Equal("Ana", PlayerPrefs.all["Player_name"]);
 		Assert.Equal((12, 1), (PlayerPrefs.GetInt("Player_age"), PlayerPrefs.GetInt("Player_data")));
 	}
 
 	[Fact]
 	public void EmptyDetailsFieldStoresNothing () {
-		Load(1);
-		Console.SetIn(new StringReader("Ana\n  \n"));
-		Do("PlayerDetails.Event_button_Name_handle", "wait 0.1", "PlayerDetails.Event_button_Age_handle", "wait 0.1", "PlayerDetails.Ok_Click");
+		FillDetails("Ana", "  ");
 		Assert.Empty(PlayerPrefs.all);
 	}
 
