@@ -44,15 +44,14 @@ public class KeyBoardController : MonoBehaviour {
 
     public void Ok_Click()
     {
-        if (IsNullOrWhiteSpace(inputTextField.text) || IsNullOrWhiteSpace(inputagefield.text))
+        int age;
+        if (IsNullOrWhiteSpace(inputTextField.text) || IsNullOrWhiteSpace(inputagefield.text) || !int.TryParse(inputagefield.text, out age))
         {
             Debug.Log("Nothing inside the Text");
         }
         else
         {
-            // int.Parse throws on anything but digits, for example a pasted "12a", even though the
-            // number pad is used for entry.
-            PlayerPrefs.SetInt("Player_age", int.Parse(inputagefield.text));
+            PlayerPrefs.SetInt("Player_age", age);
             PlayerPrefs.SetString("Player_name",inputTextField.text);
             PlayerPrefs.SetInt("Player_data", 1);
         }

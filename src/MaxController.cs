@@ -51,9 +51,9 @@ public class MaxController : MonoBehaviour {
 			Vector3 forward = middle.transform.TransformDirection(Vector3.forward) * 0.2f;
 			Debug.DrawRay(middle.transform.position, forward, Color.green);
 			ray = new Ray(middle.transform.position,forward);
-					// The ray has no length limit, so a citizen anywhere straight ahead is hit
-					// while the punch lasts; the 0.2 scale only shortens the debug line.
-					if(Physics.Raycast(ray,out hit))
+					// A punch reaches 1.5 units from the body's middle; the 0.2 scale only shortens
+					// the debug line.
+					if(Physics.Raycast(ray,out hit,1.5f))
 					{
 						// Citizens are told apart by their exact object name; renaming one in the
 						// scene stops it reacting.

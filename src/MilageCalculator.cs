@@ -24,9 +24,9 @@ public class MilageCalculator : MonoBehaviour {
 			
 			// Speeds at or below 0.7 are ignored so jitter while standing is not counted.
 			if(milage > 0.7){
-				// Example: speed 30 adds 0.01 per frame. totalDistance is static and is never
+				// Adds the frame's distance in kilometres. totalDistance is static and is never
 				// reset here, so it carries across scene loads.
-				totalDistance = totalDistance + (milage/3000);
+				totalDistance = totalDistance + (distance/1000);
 			}
 	previousPosition = this.transform.position;
 

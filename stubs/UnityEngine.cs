@@ -52,7 +52,7 @@ namespace UnityEngine {
 
 	public struct Ray {
 		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction * (1 / Vector3.Distance(direction, Vector3.zero)); }
 	}
 
 	public struct RaycastHit { public Collider collider; }
@@ -255,10 +255,10 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		// The nearest active, enabled collider that the ray enters ahead of its origin; one that holds the origin is skipped.
-		public static bool Raycast(Ray ray, out RaycastHit hit) {
+		// The nearest active, enabled collider that the ray enters ahead of its origin, within maxDistance; one that holds the origin is skipped.
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.MaxValue) {
 			hit = new RaycastHit();
-			float best = float.MaxValue;
+			float best = maxDistance;
 			foreach (var c in GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled)) {
 				Vector3 o = ray.origin - c.transform.position, d = ray.direction;
 				float enter = float.MinValue, exit = float.MaxValue;

@@ -177,7 +177,7 @@ public class GameTests {
 		Play(4);
 		Do("joystick 0 0.3", "wait 62", "Main Camera.GameOverMessage 1");
 		Assert.True(Shown("GameOverDialog"));
-		Assert.Equal(("1 : 2", "1.55Km", "1500", "mission-complete"), (TextOf("Time"), TextOf("Distance"), TextOf("Score"), SpriteOf("GameOverImage")));
+		Assert.Equal(("1 : 2", "0.09Km", "1500", "mission-complete"), (TextOf("Time"), TextOf("Distance"), TextOf("Score"), SpriteOf("GameOverImage")));
 		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
 		Assert.True(Shown("Next"));
 		Assert.False(Shown("GameControls"));
@@ -222,11 +222,13 @@ public class GameTests {
 	[Fact]
 	public void JoystickWalksBacksAndTurnsMaxAndCountsDistance () {
 		Play(4);
-		Do("joystick 0 0.3", "wait 1");
+		// Forward at 100 frames a second and back at 50 count the same 3 units, in kilometres.
+		Do("joystick 0 0.3");
+		for (int i = 0; i < 100; i++) Application.Frame(0.01f);
 		Assert.Equal(1.5f, At("Max").z, 2);
 		Do("joystick 0 -0.5", "wait 1");
 		Assert.Equal(0f, At("Max").z, 2);
-		Assert.Equal(0.05f, MilageCalculator.totalDistance, 3);
+		Assert.Equal(0.003f, MilageCalculator.totalDistance, 5);
 		Do("joystick 0.6 0", "wait 1");
 		Assert.Equal(50, Yaw(Obj("Max").transform));
 		Do("joystick -0.6 0", "wait 0.5");
@@ -257,7 +259,9 @@ public class GameTests {
 	[Fact]
 	public void PunchFellsTheCitizenAheadAndPaysAfterTheCoins () {
 		Play(4);
-		Do("Max.punching", "wait 0.1");
+		Do("Max.punching", "wait 1.5");
+		Assert.True(Shown("citizen1"));
+		Do("joystick 0 0.3", "wait 1", "joystick 0 0", "Max.punching", "wait 0.1");
 		Assert.False(Shown("citizen1"));
 		Assert.True(Shown("citizen1Dead(Clone)"));
 		Assert.Equal(3f, At("citizen1Dead(Clone)").z);
