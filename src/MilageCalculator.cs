@@ -6,7 +6,7 @@ public class MilageCalculator : MonoBehaviour {
 	private Vector3 previousPosition;
 	
 	
-	private float milage;
+	private float speed;
 	public Text text;
 	public static float totalDistance;
 	// Use this for initialization
@@ -20,10 +20,10 @@ public class MilageCalculator : MonoBehaviour {
 	
 		float distance = Vector3.Distance(previousPosition, this.transform.position);
     		// Converts the frame's displacement into speed; a zero deltaTime would divide by zero.
-    		milage = distance / Time.deltaTime;
+    		speed = distance / Time.deltaTime;
 			
 			// Speeds at or below 0.7 are ignored so jitter while standing is not counted.
-			if(milage > 0.7){
+			if(speed > 0.7){
 				// Adds the frame's distance in kilometres. totalDistance is static and is never
 				// reset here, so it carries across scene loads.
 				totalDistance = totalDistance + (distance/1000);
