@@ -18,7 +18,7 @@ public class GameController : MonoBehaviour {
 	private Sprite crashed;
 	private Sprite timesUp;
 	private Button pausebutton;
-	private Timer t;
+	private Timer timer;
 	
 	public static int[]  TimerPerlevel;
 	private AudioSource audiosource;
@@ -96,8 +96,7 @@ public class GameController : MonoBehaviour {
 		
 		pausebutton = PauseButton.GetComponent<Button>();
 		
-		 GameObject Timer1 = new GameObject("Timer");
-        t = Timer1.AddComponent<Timer>();
+		timer = new GameObject("Timer").AddComponent<Timer>();
 		// One entry per gameplay scene, in seconds; 180 is three minutes.
 		TimerPerlevel =new int[]{180, 180, 180, 180, 180, 180, 180,180,180,180,180,180,180,180,180};
 		// Gameplay scenes start at build index 4, so scene 4 reads entry 0; a scene index below 4
@@ -173,9 +172,9 @@ public class GameController : MonoBehaviour {
 	  
 	  // To Start the game timer
 	private Timer createTimer (int time) {
-        t.SetTimeDuration(time);
-        t.Start();
-        return t;
+        timer.SetTimeDuration(time);
+        timer.Start();
+        return timer;
     }
 	 
 	    
@@ -189,7 +188,7 @@ public class GameController : MonoBehaviour {
 	  {
 	     IsGameOver = true;
 		 Time.timeScale = 0;
-		 t.pause();
+		 timer.pause();
 		 Createdialoge(null);
 		 audio.PlayOneShot(win);
 		 GameControls.SetActive(false);
@@ -200,7 +199,7 @@ public class GameController : MonoBehaviour {
 		 audio.PlayOneShot(failed);
 		  IsGameOver = true;
 		 Time.timeScale = 0;
-		 t.pause();
+		 timer.pause();
 		 Createdialoge(timesUp);
 		 GameControls.SetActive(false);
 		 showads = false;
@@ -210,7 +209,7 @@ public class GameController : MonoBehaviour {
 		  audio.PlayOneShot(failed);
 		  IsGameOver = true;
 		 Time.timeScale = 0;
-		 t.pause();
+		 timer.pause();
 		 Createdialoge(crashed);
 		 GameControls.SetActive(false);
 		 showads = false;
@@ -221,16 +220,16 @@ public class GameController : MonoBehaviour {
 	/// A null sprite means a win: it keeps the default image, adds the win bonus and unlocks the
 	/// next level. A sprite means a failure and hides Next.
 	/// </summary>
-	private void Createdialoge(Sprite obj){
-		if (obj == null) {
+	private void Createdialoge(Sprite dialogImage){
+		if (dialogImage == null) {
 			
 			GameOverDialoge.SetActive(true);
-			float dif= PlayerPrefs.GetInt("Seconds");
+			float elapsed= PlayerPrefs.GetInt("Seconds");
 			
 			// Example: 135 stored seconds shows "2 : 15"; seconds are not zero padded, so 62 shows
 			// "1 : 2".
-			int minutes = (int) (dif /60);
-			int seconds = (int) (dif %60);
+			int minutes = (int) (elapsed /60);
+			int seconds = (int) (elapsed %60);
 		
 			TimeGameOver.GetComponent<Text>().text = minutes.ToString()+" : "+seconds.ToString();
 			distance.GetComponent<Text>().text = MilageCalculator.totalDistance.ToString("F2") +"Km";
@@ -249,27 +248,27 @@ public class GameController : MonoBehaviour {
 		else{
 			
 			GameOverDialoge.SetActive(true);
-			float dif= PlayerPrefs.GetInt("Seconds");
+			float elapsed= PlayerPrefs.GetInt("Seconds");
 			
-			int minutes = (int) (dif /60);
-			int seconds = (int) (dif %60);
+			int minutes = (int) (elapsed /60);
+			int seconds = (int) (elapsed %60);
 		
 			TimeGameOver.GetComponent<Text>().text =  minutes.ToString()+" : "+seconds.ToString();
 			distance.GetComponent<Text>().text =MilageCalculator.totalDistance.ToString("F2") +"Km";
 			ScoreGameOver.GetComponent<Text>().text = PlayerPrefs.GetInt("Score").ToString();
-			GameOverImage.GetComponent<Image>().sprite = obj;
+			GameOverImage.GetComponent<Image>().sprite = dialogImage;
 			Nextbutton.SetActive (false);
 		}
 	}
 	
 	private int ScoreCalculator(){
-		int temp;
+		int score;
 		
 		// Adds 1000 for a win to the stored score and writes it back; a stored 0 and the plus-1000
 		// branch give the same result.
-		temp= (PlayerPrefs.GetInt("Score") == 0)?1000:(PlayerPrefs.GetInt("Score")+1000);
-		PlayerPrefs.SetInt("Score",temp);
-		return temp;
+		score= (PlayerPrefs.GetInt("Score") == 0)?1000:(PlayerPrefs.GetInt("Score")+1000);
+		PlayerPrefs.SetInt("Score",score);
+		return score;
 	}
 	
  	public void hideObjective(){
