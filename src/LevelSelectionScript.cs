@@ -23,7 +23,6 @@ public class LevelSelectionScript : MonoBehaviour {
 	
 	public AudioClip touch;
 	public GameObject Loading;
-	private int temp;
 	// Use this for initialization
 	void Start () {
 	touch= Resources.Load <AudioClip> ("Sounds/click");
@@ -44,23 +43,21 @@ public class LevelSelectionScript : MonoBehaviour {
 		 
 		 //Locking the Uncompleted levels
 			SetLock();
-		
-			temp = 0;
 	}
 
 	
 	//Click events and taking the user to that particular level
-	public void CheckLevelIslocked(int temp) {
+	public void CheckLevelIslocked(int levelIndex) {
 		
 				audio.PlayOneShot(touch);
-				// temp is a zero-based level index, so with levels = 3 indexes 0 and 1 are
-				// playable; the scene loaded is temp + 4.
-				if(temp < unlocklevel)
+				// levelIndex is zero-based, so with levels = 3 indexes 0 and 1 are
+				// playable; the scene loaded is levelIndex + 4.
+				if(levelIndex < unlocklevel)
 				{
-					PlayerPrefs.SetInt("level",temp+4);
+					PlayerPrefs.SetInt("level",levelIndex+4);
 					PlayerPrefs.Save();
 					Loading.SetActive(true);
-					Application.LoadLevel(temp+4);
+					Application.LoadLevel(levelIndex+4);
 				}			
 		}
 	//Setting Lock to the Locked Levels
@@ -83,9 +80,8 @@ public class LevelSelectionScript : MonoBehaviour {
 		{
 						i = 0;
 						while (i <Levels.Length) {
-						temp = i;
 						audio.PlayOneShot (touch);
-						CheckLevelIslocked (temp);
+						CheckLevelIslocked (i);
 	
 						// The break leaves the loop after the first pass, so this always tries
 						// index 0.
