@@ -6,7 +6,7 @@ public class ObjectiveText : MonoBehaviour {
 
 	private string[]  objectives;
 	public Text objtext;
-	private string temp;
+	private string message;
 	
 	public GameObject help;
 	public GameObject okButton;
@@ -16,7 +16,7 @@ public class ObjectiveText : MonoBehaviour {
 	void Start () {
 		objectives =new string[]{"The City Heights, Western Town is on fire, please help.", "New Euro Tower, 3rd floor is on fire, please reach us.", "My Car is burning on Bridge Road near The Country Bank.", "25 Middle town is on fire, please help.", "Help! Help! Brown's Business Center is on Fire.", "We are burning in 30D, Town Hall, please save us.", "Got a car accident & FIre on Eastern Bridge Road", "Fire! Fire! Please save my house 113H Garden Town.", "Hey please, Blue Mall is on Fire", "Aah! Save us from burnnig, 46, N block Modern Town."};
 		// Scene 4 shows the first entry; with ten entries, scenes above 13 throw out of range.
-		temp = objectives[Application.loadedLevel-4];
+		message = objectives[Application.loadedLevel-4];
 		counter=0;
 		StartCoroutine(delaytext());
 		
@@ -29,9 +29,9 @@ public class ObjectiveText : MonoBehaviour {
 	IEnumerator delaytext(){
 		
 		yield return new WaitForSeconds(0.1f);
-		if (counter<temp.Length && enabled)
+		if (counter<message.Length && enabled)
 		{
-			objtext.text += temp[counter];
+			objtext.text += message[counter];
 			counter++;
 			StartCoroutine(delaytext());
 		}
