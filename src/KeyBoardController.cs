@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class KeyBoardController : MonoBehaviour {
 
-    private TouchScreenKeyboard Alphbetkeyboard;
+    private TouchScreenKeyboard Alphabetkeyboard;
     private TouchScreenKeyboard Numpadkeyboard;
 
     public Text inputTextField;
@@ -20,9 +20,9 @@ public class KeyBoardController : MonoBehaviour {
 	
         // Only one keyboard is live at a time; the other reference is cleared when a field is
         // opened, so each field mirrors its own keyboard.
-        if(Alphbetkeyboard != null)
+        if(Alphabetkeyboard != null)
         {
-            inputTextField.text = Alphbetkeyboard.text;
+            inputTextField.text = Alphabetkeyboard.text;
 
         }
         if (Numpadkeyboard != null)
@@ -34,11 +34,11 @@ public class KeyBoardController : MonoBehaviour {
     public void Event_button_Name_handle()
     {
         Numpadkeyboard = null;
-        Alphbetkeyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable);
+        Alphabetkeyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable);
     }
     public void Event_button_Age_handle()
     {
-        Alphbetkeyboard = null;
+        Alphabetkeyboard = null;
         Numpadkeyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.NumberPad);
     }
 
